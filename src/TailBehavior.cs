@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+
+[System.Serializable()]
+public class TailBehavior : MonoBehaviour
+{
+	public Int32 count;
+
+	public Int32 length;
+	public TailBehavior ()
+	{
+		// The tail starts with two segments.
+		length = 2;
+	}
+	public virtual void iterate (GameObject obj)
+	{
+		obj . SendMessage ("Recieve", count);
+		// The segment numbered length behind the newest one is released.
+		BroadcastMessage ("Leave", count - length);
+		count++;
+	}
+	public virtual void Lengthen ()
+	{
+		length++;
+	}
+}
