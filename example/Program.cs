@@ -12,7 +12,7 @@ public static class Program
 		for (string line; (line = Console . ReadLine ()) != null;) {
 			// Buttons pressed in the first frame, then the number of frames (1 when none is given).
 			string [] words = line . Split (' ', StringSplitOptions . RemoveEmptyEntries);
-			int frames = 1;
+			int frames;
 			if (words . Length > 0 && int . TryParse (words [^1], out frames)) words = words [..^1]; else frames = 1;
 			Engine . Run (frames, words);
 			foreach (GameObject o in Engine . live . Where (o => o . transform . parent == null)) {

@@ -279,10 +279,7 @@ namespace UnityEngine
 				Triggers ();
 			}
 			Every ("Update");
-			foreach (Tick tick in ticks . ToArray ()) if (! live . Contains (tick . owner . gameObject)) ticks . Remove (tick); else if (tick . at <= Time . time) if (tick . routine != null) Resume (tick); else {
-							Send (tick . owner, tick . name, null);
-							tick . at += tick . rate;
-						}
+			foreach (Tick tick in ticks . ToArray ()) if (! live . Contains (tick . owner . gameObject)) ticks . Remove (tick); else if (tick . at <= Time . time) Resume (tick);
 			foreach (GameObject o in doomed) {
 				o . transform . parent = null;
 				foreach (GameObject d in Tree (o)) live . Remove (d);
@@ -350,10 +347,13 @@ namespace UnityEngine
 			}
 		}
 
-		// Only WaitForSeconds is yielded, in scaled time.
+		// A repeating call, or a coroutine: only WaitForSeconds is yielded, in scaled time.
 		static void Resume (Tick tick)
 		{
-			if (tick . routine . MoveNext ()) tick . at = Time . time + ((WaitForSeconds) tick . routine . Current) . seconds; else ticks . Remove (tick);
+			if (tick . routine == null) {
+				Send (tick . owner, tick . name, null);
+				tick . at += tick . rate;
+			} else if (tick . routine . MoveNext ()) tick . at = Time . time + ((WaitForSeconds) tick . routine . Current) . seconds; else ticks . Remove (tick);
 		}
 	}
 }
