@@ -12,6 +12,8 @@ public class AppleBehavior : MonoBehaviour
 
 	public GameObject player;
 
+	public bool eaten;
+
 	public virtual void Start ()
 	{
 		score = GameObject . FindGameObjectWithTag ("Score");
@@ -20,9 +22,10 @@ public class AppleBehavior : MonoBehaviour
 	}
 	public virtual void OnTriggerEnter (Collider other)
 	{
-		if (other . CompareTag ("Player")) {
-			// Entering the trigger scores and grows the tail at once; leaving it spawns the next
-			// apple.
+		if (other . CompareTag ("Player") && ! eaten) {
+			// Entering the trigger scores and grows the tail at once, once per apple; leaving it
+			// spawns the next apple.
+			eaten = true;
 			score . SendMessage ("apple");
 			tail . SendMessage ("Lengthen");
 		}
@@ -43,12 +46,15 @@ public class AppleBehavior : MonoBehaviour
 	}
 	/// <summary>
 	/// Called by the head when a turn starts within 0.4 of the apple, so an apple eaten mid-turn
-	/// still counts.
+	/// still counts; one the trigger has already counted is only replaced.
 	/// </summary>
 	public virtual IEnumerator Gotcha ()
 	{
-		score . SendMessage ("apple");
-		tail . SendMessage ("Lengthen");
+		if (! eaten) {
+			score . SendMessage ("apple");
+			tail . SendMessage ("Lengthen");
+		}
+		eaten = true;
 		audio . pitch = Random . Range (0.7f, 2.5f);
 		audio . Play ();
 		levelLord . SendMessage ("AppleSpawn");

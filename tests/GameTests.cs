@@ -39,7 +39,7 @@ public class GameTests
 	{
 		Program . Load (0);
 		bool [] scales = new bool [2];
-		for (int i = 1; i <= 300; i++) {
+		for (int i = 1; i <= 1500; i++) {
 			Engine . Run (1);
 			Assert . InRange (Sway ("Sway 0"), -40.01f, 40.01f);
 			Assert . Equal (0, Sway ("Sway 0") + Sway ("Sway 1"), 2);
@@ -161,16 +161,17 @@ public class GameTests
 		Assert . Equal (3, Get<TailBehavior> ("Tail") . length);
 		Until (() => ! Engine . live . Contains (apple));
 		Assert . Contains (Find ("Apple") . transform . position, Spots (Find ("Level") . transform));
-		// A turn started within 0.4 of an apple eats it too.
+		// A turn started within 0.4 of an apple replaces it, and counts it only once, unless the next one lands under the head.
 		HeadBehavior head = IntoTheApple ();
 		apple = Find ("Apple");
 		Engine . Run (1, "Up");
 		Until (() => head . turning);
-		Assert . Equal (200, Get<Score> ("Score") . score);
-		Assert . Equal (4, Get<TailBehavior> ("Tail") . length);
 		Assert . Equal (2, Engine . live . Count (o => o . tag == "Apple"));
 		Engine . Run (11);
 		Assert . DoesNotContain (apple, Engine . live);
+		int under = Find ("Apple") . transform . position . Equals (new Vector3 (2, 4, 2)) ? 1 : 0;
+		Assert . Equal (100 + 100 * under, Get<Score> ("Score") . score);
+		Assert . Equal (3 + under, Get<TailBehavior> ("Tail") . length);
 	}
 
 	[Fact]
