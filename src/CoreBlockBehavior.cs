@@ -13,7 +13,7 @@ public class CoreBlockBehavior : MonoBehaviour
 
 	public int number;
 
-	private bool foo;
+	private bool isTail;
 	public virtual void Awake ()
 	{
 		startMat = renderer . sharedMaterial;
@@ -34,26 +34,26 @@ public class CoreBlockBehavior : MonoBehaviour
 			// length.
 			tail . SendMessage ("iterate", gameObject);
 			transform . parent = tail . transform;
-			foo = true;
+			isTail = true;
 		}
 	}
 	public virtual void OnTriggerEnter (Collider other)
 	{
 		// Only a block already marked as tail ends the run when the head enters it.
-		if (other . CompareTag ("Player") && foo) Application . LoadLevel (2);
+		if (other . CompareTag ("Player") && isTail) Application . LoadLevel (2);
 	}
-	public virtual void Recieve (int a)
+	public virtual void Recieve (int segment)
 	{
-		number = a;
+		number = segment;
 	}
-	public virtual void Leave (int a)
+	public virtual void Leave (int segment)
 	{
 		// Only the segment whose number matches reverts to a level block.
-		if (number == a) {
+		if (number == segment) {
 			renderer . sharedMaterial = startMat;
 			BroadcastMessage ("echo", startMat);
 			transform . parent = level . transform;
-			foo = false;
+			isTail = false;
 		}
 	}
 }

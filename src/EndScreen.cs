@@ -8,8 +8,8 @@ public class EndScreen : MonoBehaviour
 		// The persistent score object replies by calling Board with the final score.
 		GameObject . FindGameObjectWithTag ("Score") . SendMessage ("die");
 	}
-	public virtual void Board (int a)
+	public virtual void Board (int score)
 	{
-		guiText . text = "YOUR SCORE:" + "\n" + a;
+		guiText . text = "YOUR SCORE:" + "\n" + score;
 	}
 }
