@@ -8,8 +8,7 @@ public class ADVANCE : MonoBehaviour
 		// Any key at all restarts, and the score object is re-enabled before the load so it resets
 		// to zero first.
 		if (Input . anyKey) {
-			GameObject Score = GameObject . FindGameObjectWithTag ("Score");
-			Score . SendMessage ("Enable");
+			GameObject . FindGameObjectWithTag ("Score") . SendMessage ("Enable");
 			Application . LoadLevel (1);
 		}
 	}

@@ -19,6 +19,6 @@ public class LevelLord : MonoBehaviour
 	public virtual void AppleSpawn ()
 	{
 		// An apple appears on a random child block; it can land on a block that is currently tail.
-		GameObject applePr = (GameObject)Instantiate (apple, transform . GetChild (Random . Range (0, transform . childCount)) . transform . position, Quaternion . identity);
+		Instantiate (apple, transform . GetChild (Random . Range (0, transform . childCount)) . position, Quaternion . identity);
 	}
 }
