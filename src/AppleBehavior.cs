@@ -1,7 +1,7 @@
 using System . Collections;
 using UnityEngine;
 
-[System.Serializable()]
+[System.Serializable]
 public class AppleBehavior : MonoBehaviour
 {
 	public GameObject score;

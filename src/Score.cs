@@ -1,12 +1,11 @@
-using System;
 using UnityEngine;
 
-[System.Serializable()]
+[System.Serializable]
 public class Score : MonoBehaviour
 {
 	public GUIText title;
 
-	public Int32 score;
+	public int score;
 	public virtual void Start ()
 	{
 		// Kept across level loads so the score reaches the end screen.

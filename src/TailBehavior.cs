@@ -1,12 +1,11 @@
-using System;
 using UnityEngine;
 
-[System.Serializable()]
+[System.Serializable]
 public class TailBehavior : MonoBehaviour
 {
-	public Int32 count;
+	public int count;
 
-	public Int32 length;
+	public int length;
 	public TailBehavior ()
 	{
 		// The tail starts with two segments.
