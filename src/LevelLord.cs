@@ -18,7 +18,7 @@ public class LevelLord : MonoBehaviour
 	}
 	public virtual void AppleSpawn ()
 	{
-		// An apple appears on a random child block; it can land on a block that is currently tail.
+		// An apple appears on a random level block, never on the tail, whose blocks are moved under it.
 		Instantiate (apple, transform . GetChild (Random . Range (0, transform . childCount)) . position, Quaternion . identity);
 	}
 }

@@ -1,5 +1,5 @@
 // A plain stand-in for the Unity engine, which can't run here: only the members src/ calls, and the engine's
-// part in its jobs (frames, messages, triggers, coroutines, level loads), driven by the host through Engine.
+// part in running them (frames, messages, triggers, coroutines, level loads), driven by the host through Engine.
 using System;
 using System . Collections;
 using System . Collections . Generic;
